@@ -1,0 +1,16 @@
+// Stand-in for Unity's Debug (Unity is not rebuilt): one line to standard output.
+namespace UnityEngine
+{
+    public static class Debug
+    {
+        public static void Log(object message)
+        {
+            System.Console.WriteLine(message);
+        }
+
+        public static void LogError(object message)
+        {
+            System.Console.WriteLine("Error: " + message);
+        }
+    }
+}
