@@ -35,7 +35,7 @@ public class iTween : MonoBehaviour
     // A new tween replaces the one of the same kind that still runs on the object.
     static void Launch(GameObject target, Hashtable args, bool rotate)
     {
-        foreach (iTween old in target.components.OfType<iTween>().Where(t => t.rotate == rotate).ToArray())
+        foreach (iTween old in target.GetComponents<iTween>().Where(t => t.rotate == rotate))
             Destroy(old);
         iTween tween = target.AddComponent<iTween>();
         tween.rotate = rotate;

@@ -73,6 +73,11 @@ namespace UnityEngine
             return components.OfType<T>().FirstOrDefault();
         }
 
+        public T[] GetComponents<T>() where T : Component
+        {
+            return components.OfType<T>().ToArray();
+        }
+
         public T GetComponentInChildren<T>() where T : Component
         {
             T c = GetComponent<T>();
