@@ -39,7 +39,7 @@ public class LevelComplete : MonoBehaviour
 
 	public void ReplayGame(){
 		Application.LoadLevel ("Loading");
-		Loading.nextlevel = "InGame";
+		Loading.nextlevel = "InGameNew";
 
 	}
 

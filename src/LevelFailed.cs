@@ -16,7 +16,7 @@ public class LevelFailed : MonoBehaviour
 
 	public void ReplayGame(){
 		Application.LoadLevel ("Loading");
-		Loading.nextlevel = "InGame";
+		Loading.nextlevel = "InGameNew";
 
 	}
 

@@ -21,13 +21,17 @@ public static class Play
     // Runs the commands and returns what they logged.
     public static string Log(params string[] commands)
     {
+        return Log(() => Array.ForEach(commands, Program.Execute));
+    }
+
+    public static string Log(Action act)
+    {
         TextWriter console = Console.Out;
         StringWriter log = new StringWriter();
         Console.SetOut(log);
         try
         {
-            foreach (string command in commands)
-                Program.Execute(command);
+            act();
         }
         finally
         {
