@@ -53,6 +53,12 @@ public static class Program
         Engine.Frame();
     }
 
+    // An active object goes before an inactive one of the same name.
+    public static GameObject Find(string name)
+    {
+        return Engine.objects.Find(o => o.name == name && o.activeInHierarchy) ?? Engine.objects.Find(o => o.name == name);
+    }
+
     static void Command(string line)
     {
         int dot = line.IndexOf('.'), eq = line.IndexOf('=');
@@ -63,8 +69,7 @@ public static class Program
         }
         string name = line.Substring(0, dot);
         string member = eq < 0 ? line.Substring(dot + 1) : line.Substring(dot + 1, eq - dot - 1);
-        // An active object goes before an inactive one of the same name.
-        GameObject go = Engine.objects.Find(o => o.name == name && o.activeInHierarchy) ?? Engine.objects.Find(o => o.name == name);
+        GameObject go = Find(name);
         if (go == null)
         {
             Debug.LogError("No object named " + name);

@@ -20,12 +20,11 @@ public static class Scenes
     {
         Engine.Build(() =>
         {
-            foreach (string name in new[] { "AdManager", "InAppController", "CallbacksController", "CoinsAddedPopUp" })
-                Object.DontDestroyOnLoad(Obj(name));
-            Find("AdManager").AddComponent<AdManager>();
-            Find("InAppController").AddComponent<InAppController>();
-            Find("CallbacksController").AddComponent<CallbacksController>();
-            CoinsAddedPopUp coins = Find("CoinsAddedPopUp").AddComponent<CoinsAddedPopUp>();
+            Object.DontDestroyOnLoad(Obj("AdManager").AddComponent<AdManager>());
+            Object.DontDestroyOnLoad(Obj("InAppController").AddComponent<InAppController>());
+            Object.DontDestroyOnLoad(Obj("CallbacksController").AddComponent<CallbacksController>());
+            CoinsAddedPopUp coins = Obj("CoinsAddedPopUp").AddComponent<CoinsAddedPopUp>();
+            Object.DontDestroyOnLoad(coins);
             coins.popUp = Obj("popUp", coins.transform, false);
             coins.coinsTxt = Txt("coinsTxt", coins.popUp.transform);
         });
@@ -141,11 +140,6 @@ public static class Scenes
         go.transform.parent = parent;
         go.SetActive(active);
         return go;
-    }
-
-    static GameObject Find(string name)
-    {
-        return Engine.objects.Find(o => o.name == name);
     }
 
     static GameObject[] Objs(Transform parent, bool active, params string[] names)

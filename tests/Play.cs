@@ -52,7 +52,7 @@ public static class Play
 
     public static GameObject Obj(string name)
     {
-        return Engine.objects.Find(o => o.name == name && o.activeInHierarchy) ?? Engine.objects.Find(o => o.name == name);
+        return Program.Find(name);
     }
 
     public static bool Shown(string name)
