@@ -13,7 +13,8 @@ public class GameData : MonoBehaviour
 	public static string level="level";
 	public static string car="car";
 	/// <summary>
-	/// The loops below write keys for indices 0 to totalLevels - 1, e.g. level0 to level19.
+	/// Levels are numbered 1 to totalLevels; the loops below write keys for
+	/// indices 0 to totalLevels, e.g. level0 to level20.
 	/// </summary>
 	public static int totalLevels=20;
 	public static int totalCars=15;
@@ -43,7 +44,7 @@ public class GameData : MonoBehaviour
 
 	public static void UnlockAllLevels()
 	{
-		for(int i=0;i<totalLevels;i++)
+		for(int i=0;i<=totalLevels;i++)
 		{
 
 			PlayerPrefs.SetString(level+i,"unlocked");
@@ -54,7 +55,7 @@ public class GameData : MonoBehaviour
 
 	public static void LockAllLevels()
 	{
-		for(int i = 0;i<totalLevels;i++)
+		for(int i = 0;i<=totalLevels;i++)
 		{
 			PlayerPrefs.SetString(level+i,"locked");
 			print(PlayerPrefs.GetString(level+i));

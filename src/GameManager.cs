@@ -218,7 +218,7 @@ public class GameManager : MonoBehaviour
 
 		if (finishedPlayer == "bike") {
 			if (!isLevelFailed) {
-				if (!isLevelComplete) {
+				if (!isLevelComplete && !loosePopUp.activeSelf) {
 					bikeScript.activeControl = false;
 					isLevelComplete = true;
 					// Freezing position keeps the bike in place under the win popup while the

@@ -171,7 +171,7 @@ public class RaceTests
         Assert.Equal("unlocked", PlayerPrefs.GetString(GameData.level + 4));
         Assert.Equal(600, PlayerPrefs.GetInt(GameData.levelscore + 3));
         Assert.Equal(3, PlayerPrefs.GetInt(GameData.totalUnlockedLevels));
-        Assert.Equal(new[] { "600", "1050", "1000" }, new[] { "lvlScoreTxt", "totalScoreTxt", "coinsTxt" }.Select(t => Play.Get<Text>(t).text));
+        Assert.Equal(new[] { "600", "650", "1000" }, new[] { "lvlScoreTxt", "totalScoreTxt", "coinsTxt" }.Select(t => Play.Get<Text>(t).text));
         Assert.Equal(AdManager.PageType.LC, AdManager.instance.currentPageType);
     }
 

@@ -86,9 +86,9 @@ public class RewardTests
     {
         PlayerPrefs.DeleteAll();
         GameData.UnlockAllLevels();
-        Assert.Equal(20, Unlocked(GameData.level, 20));
+        Assert.Equal(21, Unlocked(GameData.level, 21));
         GameData.LockAllLevels();
-        Assert.Equal(new[] { 1 }, Enumerable.Range(0, 20).Where(i => PlayerPrefs.GetString(GameData.level + i) == "unlocked"));
+        Assert.Equal(new[] { 1 }, Enumerable.Range(0, 21).Where(i => PlayerPrefs.GetString(GameData.level + i) == "unlocked"));
         Assert.Equal("locked", PlayerPrefs.GetString(GameData.level + 0));
         GameData.UnlockAllCars();
         Assert.Equal(15, Unlocked(GameData.car, 15));
