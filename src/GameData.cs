@@ -69,8 +69,7 @@ public class GameData : MonoBehaviour
 		for(int i=0;i<totalCars;i++)
 		{
 
-			// The literal matches the car field, so the read below finds the value just written.
-			PlayerPrefs.SetString("car"+i,"unlocked");
+			PlayerPrefs.SetString(car+i,"unlocked");
 
 			print(PlayerPrefs.GetString(car+i));
 		}
